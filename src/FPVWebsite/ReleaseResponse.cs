@@ -1,0 +1,6 @@
+namespace FPVWebsite
+{
+    public class ReleaseResponse : DownloadResponse<Release>
+    {
+    }
+}
