@@ -1,0 +1,7 @@
+namespace FPVWebsite
+{
+    public class DownloadResponse<T>
+    {
+        public T[] Items { get; set; }
+    }
+}
