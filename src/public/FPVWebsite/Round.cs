@@ -27,16 +27,16 @@ namespace FPVWebsite
 
         }
 
-        public Round(RaceLib.Round e, IEnumerable<RaceLib.Race> races): base(e)
+        public Round(RaceLib.Round round, IEnumerable<RaceLib.Race> races): base(round)
         {
-            this.ID = e.ID;
-            this.RoundNumber = e.RoundNumber;
-            this.EventType = e.EventType;
-            this.RoundType = e.RoundType;
-            this.SumPointsAfterRound = e.PointSummary != null;
-            this.TimePointsAfterRound = e.TimeSummary != null;
-            this.LapCountAfterRound = e.LapCountAfterRound;
-            this.Order = e.Order;
+            this.ID = round.ID;
+            this.RoundNumber = round.RoundNumber;
+            this.EventType = round.EventType;
+            this.RoundType = round.RoundType;
+            this.SumPointsAfterRound = round.PointSummary != null;
+            this.TimePointsAfterRound = round.TimeSummary != null;
+            this.LapCountAfterRound = round.LapCountAfterRound;
+            this.Order = round.Order;
             this.Races = races.Select(r => new Race(r)).ToArray();
         }
 
